@@ -294,6 +294,7 @@ namespace RensaRio
 
                         device_active = null;
                         stateconnect = StateConnection.NotConnected;
+                        Program.context.SetPaired(false);
                         Program.context.form_collaboration.UpdateStatus();
                     }
                 }
@@ -306,6 +307,7 @@ namespace RensaRio
 
                         device_active = list_paired.First.Value;
                         stateconnect = StateConnection.Connecting;
+                        Program.context.SetPaired(true);
                         Program.context.form_collaboration.UpdateStatus();
                     }
                 }
@@ -320,6 +322,7 @@ namespace RensaRio
 
                         device_active = list_paired.First.Value;
                         stateconnect = StateConnection.Connecting;
+                        Program.context.SetPaired(true);
                         Program.context.form_collaboration.UpdateStatus();
                     }
                 }

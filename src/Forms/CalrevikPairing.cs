@@ -112,8 +112,8 @@ namespace RensaRio.Forms
 
         /// <summary>
         /// Rebuilds the list from a sorted snapshot of Program.context.telys. The previous
-        /// selection is looked up by FindStringExact on its fullname, so it is kept only if the
-        /// item's displayed text equals that name. A device that has gone stays unselected.
+        /// selection is looked up by FindStringExact on its displayed text. A device that has gone
+        /// stays unselected.
         /// </summary>
         private void UpdateCalrevikList()
         {
@@ -126,7 +126,7 @@ namespace RensaRio.Forms
             int scrollListPosition = list_telys.TopIndex;
             if (td != null)
             {
-                selection = td.fullname;
+                selection = td.ToString();
             }
 
             list_telys.Items.Clear();
@@ -191,7 +191,7 @@ namespace RensaRio.Forms
                     picture_user.WaitOnLoad = true;
                     try
                     {
-                        picture_user.Image = null;
+                        rest.GetCurrentUserAvatar(picture_user);
                     }
                     catch (Exception ex)
                     {
@@ -249,7 +249,7 @@ namespace RensaRio.Forms
 
             s = p.GetConnectionState();
             // A state other than these three leaves the label unchanged.
-            if (s == PairingService.StateConnection.Disconnected) label_activestate.Text = "Not Connected";
+            if (s == PairingService.StateConnection.NotConnected) label_activestate.Text = "Not Connected";
             else if (s == PairingService.StateConnection.Connecting) label_activestate.Text = "Connecting...";
             else if (s == PairingService.StateConnection.Connected) label_activestate.Text = "Connected";
         }

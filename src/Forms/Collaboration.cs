@@ -13,7 +13,7 @@ namespace RensaRio.Forms
     public partial class Collaboration : Form
     {
         Tools.zRegistry vncreg = null;
-        Rectangle form_rectangle;
+        Form form_rectangle;
         DateTime serverstarttime;
         VideoScreenSharing form_sharing;
         CalrevikDevice selecteddev;
@@ -60,6 +60,7 @@ namespace RensaRio.Forms
             combo_telyhd.DrawMode = DrawMode.OwnerDrawFixed;
             combo_telyhd.DrawItem += new DrawItemEventHandler(combo_telyhd_DrawItem);
             combo_telyhd.SelectedValueChanged += new EventHandler(combo_telyhd_SelectedValueChanged);
+            combo_telyhd.DropDown += new EventHandler(combo_telyhd_DropDown);
 
             // fill the calrevikHD selector
             FillCalrevikHDSelector();
@@ -74,6 +75,12 @@ namespace RensaRio.Forms
                 // FillCalrevikHDSelector.
                 combo_telyhd.SelectedIndex = 2;
             }
+        }
+
+        private void combo_telyhd_DropDown(object sender, EventArgs e)
+        {
+            // devices are discovered after start-up too, so the list is refilled as it opens
+            FillCalrevikHDSelector();
         }
 
         private void combo_telyhd_SelectedValueChanged(object sender, EventArgs e)

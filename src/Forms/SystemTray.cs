@@ -1,4 +1,3 @@
-using RensaRio.Skype;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

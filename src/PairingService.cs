@@ -27,6 +27,7 @@ namespace RensaRio
 
         private Thread thread = null;
         private bool thread_reqstop = false;
+        private bool thread_wakeup = false;
 
         public PairingService()
         {
@@ -158,7 +159,7 @@ namespace RensaRio
                     {
                         // Wakes the service thread so the new pairing is picked up now rather than
                         // after the current sleep.
-                        thread.Interrupt();
+                        Wake();
                     }
 
                     added = true;
@@ -180,7 +181,7 @@ namespace RensaRio
 
                 if (thread != null)
                 {
-                    thread.Interrupt();
+                    Wake();
                 }
 
                 removed = true;
@@ -200,13 +201,24 @@ namespace RensaRio
 
                 if (thread != null)
                 {
-                    thread.Interrupt();
+                    Wake();
                 }
 
                 removed = true;
             }
 
             return removed;
+        }
+
+        /// <summary>
+        /// Called under the lock. A pairing change wakes the service thread by a pulse, not by an
+        /// interrupt: two interrupts in a row, as RemoveAllPairings and AddPairing give, would
+        /// land the second one on a lock in the service loop and end the thread.
+        /// </summary>
+        private void Wake()
+        {
+            thread_wakeup = true;
+            Monitor.PulseAll(mutex_protect);
         }
 
         /// <summary>
@@ -370,11 +382,18 @@ namespace RensaRio
                     }
                 }
 
-                // An interrupt from Stop or a pairing change lands here and cuts the sleep short,
-                // so the loop re-checks the stop flag and the list at once.
+                // An interrupt from Stop or a pairing change's Wake lands here and cuts the sleep
+                // short, so the loop re-checks the stop flag and the list at once.
                 try
                 {
-                    Thread.Sleep(15 * 1000);
+                    lock (mutex_protect)
+                    {
+                        if (thread_wakeup == false)
+                        {
+                            Monitor.Wait(mutex_protect, 15 * 1000);
+                        }
+                        thread_wakeup = false;
+                    }
                 }
                 catch (ThreadInterruptedException) { }
             }

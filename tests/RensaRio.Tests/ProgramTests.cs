@@ -1,0 +1,43 @@
+using System.Windows.Forms;
+using Xunit;
+
+namespace RensaRio.Tests
+{
+    [Collection("app")]
+    public class ProgramTests
+    {
+        AppFixture app;
+
+        public ProgramTests(AppFixture app)
+        {
+            this.app = app;
+        }
+
+        [Fact]
+        public void StartupTakesUpThePairingSavedInTheRegistry()
+        {
+            Assert.Equal("SavedHD", app.device_startup.fullname);
+            Assert.Equal("127.0.0.1", app.device_startup.ipaddress);
+            Assert.Equal(8080, app.device_startup.apiport);
+        }
+
+        [Fact]
+        public void TrayClickTogglesTheWindowAndClosingOnlyHidesIt()
+        {
+            Form window = Program.context.form_collaboration;
+            MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0);
+            window.Hide();
+
+            Gui.Call(Program.context.systemtray, "icon_notify_MouseDoubleClick", null, click);
+            Assert.True(window.Visible);
+            Gui.Call(Program.context.systemtray, "icon_notify_MouseDoubleClick", null, click);
+            Assert.False(window.Visible);
+
+            Program.context.systemtray.menu_collaborate.PerformClick();
+            Assert.True(window.Visible);
+            window.Close();
+            Assert.False(window.Visible);
+            Assert.False(window.IsDisposed);
+        }
+    }
+}

@@ -90,8 +90,9 @@ namespace RensaRio.Tests
             // the worker rebuilds the list every 250 ms
             Gui.Pump(800);
             Assert.Same(td, list.SelectedItem);
-            Gui.WaitFor(() => Gui.Get<Label>(dialog, "label_skypename").Text == "alice");
-            Assert.EndsWith("function=getlocalavatar", Gui.Get<PictureBox>(dialog, "picture_user").ImageLocation);
+            PictureBox avatar = Gui.Get<PictureBox>(dialog, "picture_user");
+            Gui.WaitFor(() => Gui.Get<Label>(dialog, "label_skypename").Text == "alice" && avatar.ImageLocation != null);
+            Assert.EndsWith("function=getlocalavatar", avatar.ImageLocation);
 
             Gui.Call(dialog, "button_pair_Click", null, System.EventArgs.Empty);
             Assert.Equal("DialogHD", AppFixture.Registry().GetString("CalrevikDeviceName"));
@@ -111,8 +112,8 @@ namespace RensaRio.Tests
             Assert.True(AppFixture.Registry().GetBool("paired"));
 
             Program.context.servicepairing.RemoveAllPairings();
-            Gui.WaitFor(() => !Program.context.paired);
-            Assert.False(AppFixture.Registry().GetBool("paired"));
+            // SetPaired clears the flag first, then saves it
+            Gui.WaitFor(() => !Program.context.paired && !AppFixture.Registry().GetBool("paired"));
         }
     }
 }

@@ -114,6 +114,11 @@ namespace RensaRio
         //CalrevikDiscover Networking
         void telydiscover_Remove(CalrevikDiscover context, CalrevikDiscover.Calrevik e)
         {
+            // Add keyed the device by its name
+            lock (telys)
+            {
+                telys.Remove(e.name);
+            }
         }
 
         void telydiscover_Add(CalrevikDiscover context, CalrevikDiscover.Calrevik e)

@@ -8,7 +8,7 @@ namespace RensaRio.Tests
     public class DiscoveryTests
     {
         [Fact]
-        public void AnnouncementPutsTheDeviceIntoTelys()
+        public void AnnouncementPutsTheDeviceIntoTelysAndSilenceTakesItOut()
         {
             using (UdpClient udp = new UdpClient())
             {
@@ -27,6 +27,16 @@ namespace RensaRio.Tests
             Assert.Equal("AnnouncedHD", found.fullname);
             Assert.Equal("127.0.0.1", found.ipaddress);
             Assert.Equal(8080, found.apiport);
+
+            // nothing more is announced: the device goes after CalrevikDiscover's timeout
+            Gui.WaitFor(() =>
+            {
+                lock (Program.context.telys)
+                {
+                    return !Program.context.telys.ContainsKey("AnnouncedHD");
+                }
+            });
+            Assert.True(Program.context.telys.ContainsKey("TestHD"));
         }
     }
 }

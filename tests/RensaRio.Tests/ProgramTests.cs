@@ -1,4 +1,7 @@
+using System;
+using System.Linq;
 using System.Windows.Forms;
+using RensaRio.Forms;
 using Xunit;
 
 namespace RensaRio.Tests
@@ -38,6 +41,16 @@ namespace RensaRio.Tests
             window.Close();
             Assert.False(window.Visible);
             Assert.False(window.IsDisposed);
+        }
+
+        [Fact]
+        public void AboutShowsTheNameAndVersion()
+        {
+            Gui.Call(Program.context.systemtray, "menu_about_Click", null, EventArgs.Empty);
+            AboutBox about = Application.OpenForms.OfType<AboutBox>().Single();
+            Assert.Equal("calrevikShare", Gui.Get<Label>(about, "label_product").Text);
+            Assert.Equal("Version " + Program.context.version, Gui.Get<Label>(about, "label_version").Text);
+            about.Close();
         }
     }
 }

@@ -1,7 +1,6 @@
 using System.Drawing;
 using System.Net.Sockets;
 using System.Windows.Forms;
-using Newtonsoft.Json;
 using RensaRio.Forms;
 using RensaRio.Tools;
 using Xunit;
@@ -63,6 +62,11 @@ namespace RensaRio.Tests
         [Fact]
         public void BusyDeviceRefusesWithItsMessage()
         {
+            Collaboration form = Program.context.form_collaboration;
+            app.PairWithStandIn();
+            form.Show();
+
+            // another client holds the device's stream
             zRestAPI rest = new zRestAPI();
             rest.SetServer("127.0.0.1", 8080);
             string address, message, error;
@@ -72,9 +76,15 @@ namespace RensaRio.Tests
             using (TcpClient stream = new TcpClient(address, port))
             {
                 Gui.WaitFor(() => app.device.streaming);
-                Assert.False(rest.calrevikShare("calrevikShare", out address, out port, out message, out error));
-                dynamic json = JsonConvert.DeserializeObject(error);
-                Assert.Contains("busy", (string)json["message"]);
+                string shown = null;
+                Gui.AnswerDialog<GenericError>(d =>
+                {
+                    shown = d.label_message.Text;
+                    ((Button)d.AcceptButton).PerformClick();
+                });
+                form.button_share.PerformClick();
+                Assert.Equal("calrevikHD TestHD is busy: another screen is being shared", shown);
+                Assert.Equal("Start", form.button_share.Text);
             }
             Gui.WaitFor(() => !app.device.streaming);
         }

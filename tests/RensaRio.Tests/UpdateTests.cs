@@ -13,7 +13,7 @@ namespace RensaRio.Tests
     public class UpdateTests
     {
         [Fact]
-        public void CheckFindsTheNewerVersionAndDownloadWritesTheFile()
+        public void CheckReportsAnUnreachableServerThenFindsTheNewerVersionAndDownloadWritesTheFile()
         {
             string root = AppDomain.CurrentDomain.BaseDirectory;
             while (!Directory.Exists(Path.Combine(root, "stubs")))
@@ -21,6 +21,13 @@ namespace RensaRio.Tests
                 root = Path.GetDirectoryName(root);
             }
             string served = Path.Combine(root, "stubs", "update-server");
+
+            // before the server is started
+            Update unreachable = new Update();
+            unreachable.Show();
+            Assert.Equal("The update server could not be reached.", Gui.Get<Label>(unreachable, "label_message").Text);
+            Assert.False(Gui.Get<Button>(unreachable, "button_download").Enabled);
+            unreachable.Close();
 
             // the update-server stand-in, on the port that this project's App.config names
             using (Process server = Process.Start(new ProcessStartInfo("python3", "-m http.server --bind 127.0.0.1 8071 --directory " + served) { UseShellExecute = false }))

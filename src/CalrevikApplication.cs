@@ -158,7 +158,9 @@ namespace RensaRio
                 }
 
                 Icon icon_paired = new Icon(Assembly.GetExecutingAssembly().GetManifestResourceStream(resource_path));
+                Icon icon_replaced = Program.context.systemtray.icon_notify.Icon;
                 Program.context.systemtray.icon_notify.Icon = icon_paired;
+                icon_replaced.Dispose();
 
                 Program.context.systemtray.menu_collaborate.Visible = true;
 

@@ -113,18 +113,21 @@ namespace RensaRio
         }
 
         /// <summary>
-        /// The stop flag is set under the lock, but Interrupt and Join run outside it, so the
-        /// service thread can still take the lock to see the flag and exit instead of deadlocking.
+        /// The stop flag is set and the thread taken under the lock, but Interrupt and Join run
+        /// outside it, so the service thread can still take the lock to see the flag and exit
+        /// instead of deadlocking. The field is cleared only once that thread has ended.
         /// </summary>
         public bool Stop()
         {
             bool stopping = false;
+            Thread stopped = null;
 
             lock (mutex_protect)
             {
                 if (thread != null)
                 {
                     thread_reqstop = true;
+                    stopped = thread;
                     stopping = true;
                 }
             }
@@ -133,9 +136,12 @@ namespace RensaRio
             {
                 // Interrupt wakes the thread from its 15 second sleep so Stop does not wait out
                 // the full interval.
-                thread.Interrupt();
-                thread.Join();
-                thread = null;
+                stopped.Interrupt();
+                stopped.Join();
+                lock (mutex_protect)
+                {
+                    thread = null;
+                }
             }
 
             return stopping;

@@ -10,8 +10,9 @@ using System.Threading;
 namespace RensaRio.Forms
 {
     /// <summary>
-    /// Pairing dialog. A background worker rebuilds the device list and fetches the selected
-    /// device's user every 250 ms. The UI timer shows the active pairing and connection state.
+    /// Pairing dialog. Every 250 ms a background worker has the UI thread rebuild the device list
+    /// and fetch the selected device's user. The UI timer shows the active pairing and connection
+    /// state.
     /// </summary>
     public class CalrevikPairing : Form
     {
@@ -88,24 +89,28 @@ namespace RensaRio.Forms
         }
 
         /// <summary>
-        /// Runs until thread_reqstop is set. An interrupt during Sleep is swallowed so the loop
-        /// re-checks the flag. An interrupt that arrives while not sleeping is raised at the next
-        /// Sleep.
+        /// Runs until thread_reqstop is set. The list and the details are controls of the UI
+        /// thread, so they are updated through Invoke. An interrupt during Sleep or Invoke is
+        /// swallowed so the loop re-checks the flag.
         /// </summary>
         private void Worker()
         {
             while (!thread_reqstop)
             {
-                UpdateCalrevikList();
-                UpdateCalrevikDetail();
-
                 try
                 {
+                    Invoke(new MethodInvoker(UpdateCalrevikList));
+                    Invoke(new MethodInvoker(UpdateCalrevikDetail));
+
                     Thread.Sleep(250);
                 }
                 catch (ThreadInterruptedException)
                 {
                     // if you use interruption to wake the thread up
+                }
+                catch (InvalidOperationException) when (thread_reqstop)
+                {
+                    // the dialog closed while a call waited for the UI thread
                 }
             }
         }
@@ -316,6 +321,7 @@ namespace RensaRio.Forms
                     Program.context.servicepairing.AddPairing(device);
                 }
             }
+            dlg.Dispose();
         }
 
         private void button_ok_Click(object sender, EventArgs e)

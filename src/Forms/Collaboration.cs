@@ -332,7 +332,7 @@ namespace RensaRio.Forms
                     {
                         CalrevikDevice td3 = td;
                         address = td3.ipaddress;
-                        Program.context.zRestAPI.SetServer(address, 8080);
+                        Program.context.zRestAPI.SetServer(address, (uint)td3.apiport);
                     }
 
                     if (address != "")
@@ -395,6 +395,7 @@ namespace RensaRio.Forms
 
                 // unblock connect
                 Program.context.server_running = false;
+                Program.context.SetCollaborating(false);
 
                 button_share.Text = "Start";
                 combo_telyhd.Enabled = true;
@@ -436,7 +437,7 @@ namespace RensaRio.Forms
                 // "Monitor #2" yields 2, and SelectMonitor gets 1 because the labels start at 1
                 // and the capture side counts from 0. "Primary Monitor" and "Desktop" have no '#'
                 // and fall through.
-                Regex regex = new Regex("Monitor #(?<monitor>.)");
+                Regex regex = new Regex("Monitor #(?<monitor>\\d+)");
                 Match match = regex.Match(selected);
                 if (match.Success)
                 {

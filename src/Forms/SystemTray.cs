@@ -98,11 +98,13 @@ namespace RensaRio.Forms
 
         /// <summary>
         /// Also wired to MouseClick. On the left button, a hidden, minimized or maximized window is
-        /// restored to normal and activated. A visible window in normal state is hidden.
+        /// restored to normal and activated. A visible window in normal state is hidden. A double
+        /// click raises MouseClick for its first click, which has toggled already, so its own
+        /// event (two clicks) is left out.
         /// </summary>
         private void icon_notify_MouseDoubleClick(object sender, MouseEventArgs e)
         {
-            if (e.Button == MouseButtons.Left)
+            if (e.Button == MouseButtons.Left && e.Clicks < 2)
             {
                 Form f = Program.context.form_collaboration;
 

@@ -97,10 +97,11 @@ namespace RensaRio.Tools
                     // Response stream
                     Stream tempstream = resp.GetResponseStream();
 
-                    // File stream
-                    Stream filebuffer = File.Create(filepath);
-                    tempstream.CopyTo(filebuffer);
-                    filebuffer.Close();
+                    // File stream, closed even when the copy fails
+                    using (Stream filebuffer = File.Create(filepath))
+                    {
+                        tempstream.CopyTo(filebuffer);
+                    }
                     success = true;
                 }
             }
@@ -109,6 +110,10 @@ namespace RensaRio.Tools
                 success = false;
             }
             catch (UriFormatException)
+            {
+                success = false;
+            }
+            catch (IOException)
             {
                 success = false;
             }
@@ -322,6 +327,10 @@ namespace RensaRio.Tools
                 { }
                 catch (System.NullReferenceException)
                 { }
+                catch (System.FormatException)
+                { }
+                catch (System.OverflowException)
+                { }
             }
             version = thisversion;
             downloadurl = thisurl;
@@ -348,14 +357,16 @@ namespace RensaRio.Tools
             if (response != "")
             {
                 XmlDocument doc = new XmlDocument();
-                doc.LoadXml(response);
                 try
                 {
+                    doc.LoadXml(response);
                     skypename = doc.SelectSingleNode("/zxml/response/parameter[@key='skypename']").Attributes["value"].Value;
                     displayname = doc.SelectSingleNode("/zxml/response/parameter[@key='displayname']").Attributes["value"].Value;
                     status = doc.SelectSingleNode("/zxml/response/parameter[@key='status']").Attributes["value"].Value;
                     success = true;
                 }
+                catch (System.Xml.XmlException)
+                { }
                 catch (System.Xml.XPath.XPathException)
                 { }
                 catch (System.NullReferenceException)
@@ -389,13 +400,13 @@ namespace RensaRio.Tools
                 try
                 {
                     picturebox.Load(url);
+                    success = true;
                 }
                 catch (Exception) { Console.WriteLine("Caught Something!!!"); };
             }
             else
                 picturebox.Image = null;
 
-            success = true;
             return success;
         }
 

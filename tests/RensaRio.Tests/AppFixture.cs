@@ -13,7 +13,7 @@ namespace RensaRio.Tests
 {
     /// <summary>
     /// One running program for all tests, started as Program.Main starts it, with a pairing saved
-    /// in the registry and the calrevikHD stand-in on port 8080 (the port that Start uses).
+    /// in the registry and the calrevikHD stand-in on port 8080 (the port that discovery gives).
     /// </summary>
     public class AppFixture
     {
@@ -49,14 +49,14 @@ namespace RensaRio.Tests
         }
 
         /// <summary>
-        /// Pairs with the stand-in and waits until the status bar enables Start.
+        /// Pairs with a stand-in and waits until the status bar enables Start.
         /// </summary>
-        public CalrevikDevice PairWithStandIn()
+        public CalrevikDevice PairWithStandIn(string name = "TestHD", int port = 8080)
         {
             CalrevikDevice td = new CalrevikDevice();
-            td.fullname = td.shortname = "TestHD";
+            td.fullname = td.shortname = name;
             td.ipaddress = "127.0.0.1";
-            td.apiport = 8080;
+            td.apiport = port;
             Program.context.servicepairing.RemoveAllPairings();
             Program.context.servicepairing.AddPairing(td);
             CalrevikDevice active;

@@ -87,9 +87,17 @@ namespace RensaRio.Tests
             dialog.Show();
             ListBox list = Gui.Get<ListBox>(dialog, "list_telys");
             list.SelectedItem = td;
-            // the worker rebuilds the list every 250 ms
-            Gui.Pump(800);
-            Assert.Same(td, list.SelectedItem);
+            // the worker has the UI thread rebuild the list every 250 ms, so read between
+            // messages the list is never half built
+            for (int i = 0; i < 4; i++)
+            {
+                System.DateTime end = System.DateTime.Now.AddMilliseconds(300);
+                while (System.DateTime.Now < end)
+                {
+                    Assert.Same(td, list.SelectedItem);
+                }
+                Application.DoEvents();
+            }
             PictureBox avatar = Gui.Get<PictureBox>(dialog, "picture_user");
             Gui.WaitFor(() => Gui.Get<Label>(dialog, "label_skypename").Text == "alice" && avatar.ImageLocation != null);
             Assert.EndsWith("function=getlocalavatar", avatar.ImageLocation);

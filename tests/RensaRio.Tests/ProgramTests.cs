@@ -41,6 +41,13 @@ namespace RensaRio.Tests
             window.Close();
             Assert.False(window.Visible);
             Assert.False(window.IsDisposed);
+
+            // a double click raises MouseClick for its first click, then MouseDoubleClick
+            NotifyIcon icon = Program.context.systemtray.icon_notify;
+            Gui.Call(icon, "OnMouseClick", click);
+            Gui.Call(icon, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0));
+            Assert.True(window.Visible);
+            window.Hide();
         }
 
         [Fact]

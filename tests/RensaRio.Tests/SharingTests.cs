@@ -1,6 +1,7 @@
 using System.Drawing;
 using System.Net.Sockets;
 using System.Windows.Forms;
+using CalrevikHDStandIn;
 using RensaRio.Forms;
 using RensaRio.Tools;
 using Xunit;
@@ -33,10 +34,21 @@ namespace RensaRio.Tests
             form.button_share.PerformClick();
             WaitForFrames(Screen.PrimaryScreen.Bounds.Size);
             Assert.Equal("Stop", form.button_share.Text);
+            Assert.True(Program.context.collaborating);
 
             form.button_share.PerformClick();
             Gui.WaitFor(() => !app.device.streaming);
             Assert.Equal("Start", form.button_share.Text);
+            Assert.False(Program.context.collaborating);
+
+            // a device paired on another API port is asked there
+            CalrevikHD other = new CalrevikHD("PortHD", 8082, "127.0.0.1", "bob");
+            other.Start();
+            app.PairWithStandIn("PortHD", 8082);
+            form.button_share.PerformClick();
+            Gui.WaitFor(() => other.frames > 1);
+            form.button_share.PerformClick();
+            Gui.WaitFor(() => !other.streaming);
         }
 
         [Fact]

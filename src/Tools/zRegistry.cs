@@ -34,7 +34,11 @@ namespace RensaRio.Tools
             bool success = false;
 
             // The key is opened writable, which the Set methods need; a missing key leaves rkroot
-            // null and returns false.
+            // null and returns false. A key opened by an earlier call is closed first.
+            if (rkroot != null)
+            {
+                rkroot.Close();
+            }
             rkroot = rkHKCU.OpenSubKey(path, true);
             if (rkroot != null)
             {

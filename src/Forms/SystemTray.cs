@@ -60,7 +60,7 @@ namespace RensaRio.Forms
         /// Exit handler. Collaboration is stopped first, then Close raises FormClosed, which stops
         /// the pairing service.
         /// </summary>
-        private void toolStripMenuItem1_Click(object sender, EventArgs e)
+        private void menu_exit_Click(object sender, EventArgs e)
         {
             Program.context.SetCollaborating(false);
             Close();
@@ -97,12 +97,12 @@ namespace RensaRio.Forms
         }
 
         /// <summary>
-        /// Also wired to MouseClick. On the left button, a hidden, minimized or maximized window is
-        /// restored to normal and activated. A visible window in normal state is hidden. A double
-        /// click raises MouseClick for its first click, which has toggled already, so its own
-        /// event (two clicks) is left out.
+        /// Also wired to MouseDoubleClick. On the left button, a hidden, minimized or maximized
+        /// window is restored to normal and activated. A visible window in normal state is hidden.
+        /// A double click raises MouseClick for its first click, which has toggled already, so its
+        /// own event (two clicks) is left out.
         /// </summary>
-        private void icon_notify_MouseDoubleClick(object sender, MouseEventArgs e)
+        private void icon_notify_MouseClick(object sender, MouseEventArgs e)
         {
             if (e.Button == MouseButtons.Left && e.Clicks < 2)
             {
@@ -177,8 +177,8 @@ namespace RensaRio.Forms
             this.icon_notify.Icon = ((System.Drawing.Icon)(resources.GetObject("icon_notify.Icon")));
             this.icon_notify.Text = "calrevikShare";
             this.icon_notify.Visible = true;
-            this.icon_notify.MouseClick += new System.Windows.Forms.MouseEventHandler(this.icon_notify_MouseDoubleClick);
-            this.icon_notify.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.icon_notify_MouseDoubleClick);
+            this.icon_notify.MouseClick += new System.Windows.Forms.MouseEventHandler(this.icon_notify_MouseClick);
+            this.icon_notify.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.icon_notify_MouseClick);
             // 
             // menu_popup
             // 
@@ -262,7 +262,7 @@ namespace RensaRio.Forms
             this.menu_exit.Name = "menu_exit";
             this.menu_exit.Size = new System.Drawing.Size(173, 22);
             this.menu_exit.Text = "Exit";
-            this.menu_exit.Click += new System.EventHandler(this.toolStripMenuItem1_Click);
+            this.menu_exit.Click += new System.EventHandler(this.menu_exit_Click);
             // 
             // SystemTray
             // 

@@ -31,9 +31,9 @@ namespace RensaRio.Tests
             MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0);
             window.Hide();
 
-            Gui.Call(Program.context.systemtray, "icon_notify_MouseDoubleClick", null, click);
+            Gui.Call(Program.context.systemtray, "icon_notify_MouseClick", null, click);
             Assert.True(window.Visible);
-            Gui.Call(Program.context.systemtray, "icon_notify_MouseDoubleClick", null, click);
+            Gui.Call(Program.context.systemtray, "icon_notify_MouseClick", null, click);
             Assert.False(window.Visible);
 
             Program.context.systemtray.menu_collaborate.PerformClick();

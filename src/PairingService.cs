@@ -65,13 +65,13 @@ namespace RensaRio
             {
                 if (GetActivePairing(out device))
                 {
-                    string linkbased = "";
+                    string linkstate = "";
 
                     switch (stateconnect)
                     {
-                        case StateConnection.NotConnected: linkbased = "Not Connected"; break;
-                        case StateConnection.Connecting: linkbased = "Connecting..."; break;
-                        case StateConnection.Connected: linkbased = "Connected"; break;
+                        case StateConnection.NotConnected: linkstate = "Not Connected"; break;
+                        case StateConnection.Connecting: linkstate = "Connecting..."; break;
+                        case StateConnection.Connected: linkstate = "Connected"; break;
                     }
 
                     if (simple)
@@ -80,7 +80,7 @@ namespace RensaRio
                     }
                     else
                     {
-                        text = device.shortname + " : " + linkbased;
+                        text = device.shortname + " : " + linkstate;
                     }
                 }
             }
@@ -287,7 +287,7 @@ namespace RensaRio
             bool active_exists = false;
             string response;
             zRestAPI zRestAPI;
-            StateConnection new_stateconnect;
+            StateConnection old_stateconnect;
 
             lock (mutex_protect)
             {
@@ -361,7 +361,7 @@ namespace RensaRio
 
                     // Remembers the state before polling so the form is refreshed only when the
                     // poll changed it.
-                    new_stateconnect = stateconnect;
+                    old_stateconnect = stateconnect;
 
                     {
                         if (zRestAPI.GetVersion(out response) == true)
@@ -382,7 +382,7 @@ namespace RensaRio
                         }
                     }
 
-                    if (new_stateconnect != stateconnect)
+                    if (old_stateconnect != stateconnect)
                     {
                         Program.context.form_collaboration.UpdateStatus();
                     }

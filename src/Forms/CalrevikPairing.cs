@@ -221,13 +221,13 @@ namespace RensaRio.Forms
         /// </summary>
         private void list_telys_SelectedValueChanged(object sender, EventArgs e)
         {
-            CalrevikDevice td = (CalrevikDevice)list_telys.SelectedItem; ;
+            CalrevikDevice td = (CalrevikDevice)list_telys.SelectedItem;
 
             if (td != null)
             {
                 if (td != currentselection)
                 {
-                    currentselection = (CalrevikDevice)list_telys.SelectedItem;
+                    currentselection = td;
                     refreshdetail = true;
 
                     label_name.Text = currentselection.shortname;

@@ -117,7 +117,7 @@ namespace RensaRio.Forms
                     Program.context.zmru.Add(newdev);
 
                     // and select it
-                    selecteddev = (CalrevikDevice)combo_telyhd.SelectedItem;
+                    selecteddev = newdev;
                     dirty = true;
                 }
                 else if ((string)combo_telyhd.SelectedItem == "Enter IP Address")
@@ -314,11 +314,6 @@ namespace RensaRio.Forms
             // make sure we have a pairing before doing any work
             PairingService ps = Program.context.servicepairing;
 
-            ProcessStartInfo startInfo = new ProcessStartInfo();
-            string appfolder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
-            string tightvncpfolder = appfolder + "\\RensaRio\\TightVNC";
-            startInfo.WorkingDirectory = tightvncpfolder;
-
             if (!Program.context.server_running)
             { 
 
@@ -330,9 +325,8 @@ namespace RensaRio.Forms
                     // pull the address into a string
                     if (td != null)
                     {
-                        CalrevikDevice td3 = td;
-                        address = td3.ipaddress;
-                        Program.context.zRestAPI.SetServer(address, (uint)td3.apiport);
+                        address = td.ipaddress;
+                        Program.context.zRestAPI.SetServer(address, (uint)td.apiport);
                     }
 
                     if (address != "")
@@ -454,7 +448,6 @@ namespace RensaRio.Forms
 
         private void combo_share_SelectedIndexChanged(object sender, EventArgs e)
         {
-            string selected = (string)combo_share.SelectedItem;
             ShareSelectedMonitor();
         }
 

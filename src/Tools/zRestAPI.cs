@@ -24,22 +24,22 @@ namespace RensaRio.Tools
         /// <returns>The response text.</returns>
         private string Execute(String url)
         {
-            string temp= "";
+            string response = "";
 
-            int x = 1;
-            bool up = true;
-            Uri u = null;
+            int tries = 1;
+            bool parsed = true;
+            Uri uri = null;
             try
             {
-                u = new Uri(url);
+                uri = new Uri(url);
             }
             catch (System.UriFormatException)
             {
-                up = false;
+                parsed = false;
             }
-            while (up && x > 0)
+            while (parsed && tries > 0)
             {
-                HttpWebRequest req = WebRequest.Create(u) as HttpWebRequest;
+                HttpWebRequest req = WebRequest.Create(uri) as HttpWebRequest;
                 req.AllowAutoRedirect = true;
                 req.KeepAlive = false;
                 req.Pipelined = false;
@@ -49,27 +49,25 @@ namespace RensaRio.Tools
 				req.ReadWriteTimeout = 1000;
                 try
                 {
-                    String responsestring = null;
                     using (HttpWebResponse resp = req.GetResponse() as HttpWebResponse)
                     {
                         if (resp.StatusCode == HttpStatusCode.OK)
                         {
                             StreamReader resStream = new StreamReader(resp.GetResponseStream());
-                            responsestring = resStream.ReadToEnd();
+                            response = resStream.ReadToEnd();
                             resStream.Close();
-                            temp = responsestring;
                         }
                     }
-                    x = 0;
+                    tries = 0;
                 }
                 catch (Exception e)
                 {
                     Console.WriteLine("Failed to connect?");
                     Console.WriteLine(e.Message);
-                    x--;
+                    tries--;
                 }
             }
-            return temp;
+            return response;
         }
 
         /// <summary>
@@ -84,7 +82,6 @@ namespace RensaRio.Tools
             try
             {
                 HttpWebRequest req = WebRequest.Create(url) as HttpWebRequest;
-                req.AllowAutoRedirect = true;
                 req.AllowAutoRedirect = true;
                 req.KeepAlive = false;
                 req.Pipelined = false;
@@ -135,7 +132,6 @@ namespace RensaRio.Tools
             try
             {
                 HttpWebRequest req = WebRequest.Create(url) as HttpWebRequest;
-                req.AllowAutoRedirect = true;
                 req.AllowAutoRedirect = true;
                 req.KeepAlive = false;
                 req.Pipelined = false;
@@ -402,7 +398,7 @@ namespace RensaRio.Tools
                     picturebox.Load(url);
                     success = true;
                 }
-                catch (Exception) { Console.WriteLine("Caught Something!!!"); };
+                catch (Exception) { Console.WriteLine("Caught Something!!!"); }
             }
             else
                 picturebox.Image = null;

@@ -157,9 +157,9 @@ namespace RensaRio
                     resource_path = GetType().Namespace + ".Resources.Images.Unpaired.ico";
                 }
 
-                Icon icon_paired = new Icon(Assembly.GetExecutingAssembly().GetManifestResourceStream(resource_path));
+                Icon icon_new = new Icon(Assembly.GetExecutingAssembly().GetManifestResourceStream(resource_path));
                 Icon icon_replaced = Program.context.systemtray.icon_notify.Icon;
-                Program.context.systemtray.icon_notify.Icon = icon_paired;
+                Program.context.systemtray.icon_notify.Icon = icon_new;
                 icon_replaced.Dispose();
 
                 Program.context.systemtray.menu_collaborate.Visible = true;

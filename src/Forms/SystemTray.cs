@@ -21,7 +21,7 @@ namespace RensaRio.Forms
         private ToolStripMenuItem menu_pair;
         private ToolStripSeparator toolStripSeparator1;
         private ToolStripMenuItem menu_about;
-        private ToolStripComboBox menucombo_paring;
+        private ToolStripComboBox menucombo_pairing;
         private ToolStripMenuItem menu_enterip;
         private ToolStripSeparator toolStripSeparator3;
         public NotifyIcon icon_notify;
@@ -158,7 +158,7 @@ namespace RensaRio.Forms
             this.menu_popup = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.menu_pair = new System.Windows.Forms.ToolStripMenuItem();
             this.menu_enterip = new System.Windows.Forms.ToolStripMenuItem();
-            this.menucombo_paring = new System.Windows.Forms.ToolStripComboBox();
+            this.menucombo_pairing = new System.Windows.Forms.ToolStripComboBox();
             this.menu_stopcollaborating = new System.Windows.Forms.ToolStripMenuItem();
             this.menu_collaborate = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
@@ -199,7 +199,7 @@ namespace RensaRio.Forms
             // 
             this.menu_pair.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.menu_enterip,
-            this.menucombo_paring});
+            this.menucombo_pairing});
             this.menu_pair.Name = "menu_pair";
             this.menu_pair.Size = new System.Drawing.Size(173, 22);
             this.menu_pair.Text = "Pair with calrevikHD";
@@ -212,11 +212,11 @@ namespace RensaRio.Forms
             this.menu_enterip.Size = new System.Drawing.Size(181, 22);
             this.menu_enterip.Text = "Enter IP Address";
             // 
-            // menucombo_paring
+            // menucombo_pairing
             // 
-            this.menucombo_paring.Name = "menucombo_paring";
-            this.menucombo_paring.Size = new System.Drawing.Size(121, 23);
-            this.menucombo_paring.Visible = false;
+            this.menucombo_pairing.Name = "menucombo_pairing";
+            this.menucombo_pairing.Size = new System.Drawing.Size(121, 23);
+            this.menucombo_pairing.Visible = false;
             // 
             // menu_stopcollaborating
             // 

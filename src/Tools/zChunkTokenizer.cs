@@ -36,7 +36,7 @@ namespace RensaRio.Tools
         /// Needs a non-empty token; on null or empty it returns false and leaves the previous token
         /// in place. ProcessChunk and Finish need a token to have been set first.
         /// </summary>
-        public bool SetToken(byte[] token, bool includetoken = true, bool startontoken = false, bool includetekenfront = false)
+        public bool SetToken(byte[] token, bool includetoken = true, bool startontoken = false, bool includetokenfront = false)
         {
             bool r = false;
             if (token != null &&  token.Length >= 1)
@@ -47,7 +47,7 @@ namespace RensaRio.Tools
                 this.shadowtoken = new byte[this.token.Length];
                 this.includetoken = includetoken;
                 this.startontoken = startontoken;
-                this.includetokenfront = includetekenfront;
+                this.includetokenfront = includetokenfront;
                 r = true;
             }
             return r;

@@ -388,8 +388,8 @@ namespace RensaRio
                     }
                 }
 
-                // An interrupt from Stop or a pairing change's Wake lands here and cuts the sleep
-                // short, so the loop re-checks the stop flag and the list at once.
+                // Stop's interrupt or a pairing change's Wake cuts the wait short, so the loop
+                // re-checks the stop flag and the list at once.
                 try
                 {
                     lock (mutex_protect)
